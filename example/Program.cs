@@ -16,9 +16,13 @@ public static class Program {
 		return joystick;
 	}
 	
-	// "TIME [FINGER PHASE X Y]..." plays a frame; returns the joystick's state
+	// "TIME [FINGER PHASE X Y]..." plays a frame, "disable" calls Disable(); returns the joystick's state
 	public static string Frame (MobileJoystick joystick, string line) {
 		var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (line == "disable") {
+			joystick.Disable();
+			return State(joystick);
+		}
 		Time.time = float.Parse(words[0], CultureInfo.InvariantCulture);
 		Input.touches = Enumerable.Range(0, (words.Length - 1) / 4).Select(i => new Touch {
 			fingerId = int.Parse(words[4 * i + 1]),
@@ -27,7 +31,10 @@ public static class Program {
 		}).ToArray();
 		joystick.SendMessage("Update");
 		joystick.RunDueInvokes();
-		
+		return State(joystick);
+	}
+	
+	private static string State (MobileJoystick joystick) {
 		return string.Format(CultureInfo.InvariantCulture, "position {0:F2} {1:F2} rotation {2:F2} {3:F2} sticks {4} {5}",
 			joystick.position.x, joystick.position.y, joystick.rotation.x, joystick.rotation.y,
 			joystick.movementStickShowing ? "shown" : "hidden", joystick.rotationStickShowing ? "shown" : "hidden");

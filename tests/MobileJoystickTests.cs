@@ -39,6 +39,12 @@ public class MobileJoystickTests {
 	}
 	
 	[Fact]
+	public void DisableStopsTheSticks () {
+		Play("0 0 Began 200 300", "0.2 0 Moved 220 300", "0.4 0 Moved 220 300", "disable");
+		Assert.Equal("position 0.00 0.00 rotation 0.00 0.00 sticks hidden hidden", Play("0.6 0 Moved 400 300", "0.8 0 Moved 400 300"));
+	}
+	
+	[Fact]
 	public void FingersOutsideBothAreasAndShortTapsShowNoStick () {
 		Assert.Equal("position 0.00 0.00 rotation 0.00 0.00 sticks hidden hidden", Play("0 0 Began 30 300 1 Began 400 300 2 Began 600 580", "0.2 0 Moved 30 300 1 Moved 400 300 2 Moved 600 580", "0.4 0 Moved 30 300 1 Moved 400 300 2 Moved 600 580"));
 		Assert.Equal("position 0.00 0.00 rotation 0.00 0.00 sticks hidden hidden", Play("1 3 Began 200 300", "1.05 3 Moved 200 300", "1.08 3 Ended 200 300", "1.2"));

@@ -133,6 +133,7 @@ public class MobileJoystick : MonoBehaviour {
 	}
 	
 	public void Disable(){
+		gameover = true;
 	}
 	
 	private void SetRotationAnchor (Vector3 newRot) {
