@@ -137,21 +137,17 @@ public class MobileJoystick : MonoBehaviour {
 	}
 	
 	private void SetRotationAnchor (Vector3 newRot) {
-		var bg = rotationbg.transform;
-		
 		var anchor = new Vector3 (newRot.x / Screen.width, newRot.y / Screen.height, 0);
 		rotationjoystick.transform.position = anchor;
-		bg.position = anchor;
+		rotationbg.transform.position = anchor;
 		
 		rotation = Vector2.zero;
 	}
 	
 	private void SetMovementAnchor (Vector3 newPos) {
-		var bg = movementbg.transform;
-		
 		var anchor = new Vector3 (newPos.x / Screen.width, newPos.y / Screen.height, 0);
 		movementjoystick.transform.position = anchor;
-		bg.position = anchor;
+		movementbg.transform.position = anchor;
 		
 		position = Vector2.zero;
 	}
